@@ -83,7 +83,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
             else if (State == State.DataLoaded)
             {
 		SCCI = CCI(14);
-		sma = SMA(MACD(12,26,9), nSMAPeriod);
+		sma = SMA(MACD(nFastPeriod, nSlowPeriod, nSmooth), nSMAPeriod);
                 STOCHRSI = StochRSI(14);
 
             }
