@@ -173,12 +173,12 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 					BackBrush = eStrengthColor;
 				}
 
-                    		Brush BackBrush13a = BackBrush.Clone();
-                    		BackBrush13a.Opacity = (nMacdBackgroundOpacity / 100d);
-                    		BackBrush13a.Freeze();
+                    		Brush fadedBrush = BackBrush.Clone();
+                    		fadedBrush.Opacity = (nMacdBackgroundOpacity / 100d);
+                    		fadedBrush.Freeze();
 
 	                    	// Assign your new brush back to the BackBrush property.
-        	            	BackBrush = BackBrush13a;
+        	            	BackBrush = fadedBrush;
 			}
 			else if (bDisplayMacdBackgroundUpperPanel == true)
 
@@ -192,12 +192,12 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 					BackBrushAll = eStrengthColor;
 				}
 
-                    		Brush BackBrush13b = BackBrushAll.Clone();
-                    		BackBrush13b.Opacity = (nMacdBackgroundOpacity / 100d);
-                    		BackBrush13b.Freeze();
+                    		Brush fadedBrush = BackBrushAll.Clone();
+                    		fadedBrush.Opacity = (nMacdBackgroundOpacity / 100d);
+                    		fadedBrush.Freeze();
 
 	                    	// Assign your new brush back to the BackBrushAll property.
-        	            	BackBrushAll = BackBrush13b;
+        	            	BackBrushAll = fadedBrush;
 			}
 
 			
@@ -227,12 +227,12 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 					BackBrush = eWeakColor;
 				}
 
-                    		Brush BackBrush15 = BackBrush.Clone();
-                    		BackBrush15.Opacity = (nMacdBackgroundOpacity / 100d);
-                    		BackBrush15.Freeze();
+                    		Brush fadedBrush = BackBrush.Clone();
+                    		fadedBrush.Opacity = (nMacdBackgroundOpacity / 100d);
+                    		fadedBrush.Freeze();
 
 	                    	// Assign your new brush back to the BackBrush property.
-        	            	BackBrush = BackBrush15;
+        	            	BackBrush = fadedBrush;
 			}
 			if ((bDisplayMacdBackgroundUpperPanel == true)  )
 			{
@@ -245,12 +245,12 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 					BackBrushAll = eWeakColor;
 				}
 
-                    		Brush BackBrush16 = BackBrushAll.Clone();
-                    		BackBrush16.Opacity = (nMacdBackgroundOpacity/ 100d);
-                    		BackBrush16.Freeze();
+                    		Brush fadedBrush = BackBrushAll.Clone();
+                    		fadedBrush.Opacity = (nMacdBackgroundOpacity/ 100d);
+                    		fadedBrush.Freeze();
 
 	                    	// Assign your new brush back to the BackBrushAll property.
-        	            	BackBrushAll = BackBrush16;
+        	            	BackBrushAll = fadedBrush;
 			}
 
 			
