@@ -620,8 +620,8 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 	 
 		   		if (list[i].Time <= Time[0])
 				{
-					int nSeries1 = CurrentBar - Bars.GetBar(list[i].Time);
-                 	 		STOCK1[nSeries1] = list[i].StockStrength;	// set back value
+					int nBarsAgo = CurrentBar - Bars.GetBar(list[i].Time);
+                 	 		STOCK1[nBarsAgo] = list[i].StockStrength;	// set back value
 				}
 				else
                  		{
